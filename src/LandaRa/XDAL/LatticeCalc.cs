@@ -69,9 +69,7 @@ namespace LandaRa.XDAL
                         isEnable = false;
                     }
                 }
-                // With exactly four points this branch reads index 4, which the list does not
-                // have, so the indexer throws ArgumentOutOfRangeException before the method
-                // returns.
+                // Four points: X is compared around the ring 0-1-2-3-0 and across from 3 to 1.
                 if (lattices.Count == 4)
                 {
                     if (lattices[0].lattice_X - rangeVal < lattices[1].lattice_X && lattices[1].lattice_X < lattices[0].lattice_X + rangeVal)
@@ -98,15 +96,7 @@ namespace LandaRa.XDAL
                     {
                         isEnable = false;
                     }
-                    if (lattices[3].lattice_X - rangeVal < lattices[4].lattice_X && lattices[4].lattice_X < lattices[3].lattice_X + rangeVal)
-                    {
-
-                    }
-                    else
-                    {
-                        isEnable = false;
-                    }
-                    if (lattices[4].lattice_X - rangeVal < lattices[0].lattice_X && lattices[0].lattice_X < lattices[4].lattice_X + rangeVal)
+                    if (lattices[3].lattice_X - rangeVal < lattices[0].lattice_X && lattices[0].lattice_X < lattices[3].lattice_X + rangeVal)
                     {
 
                     }
@@ -161,9 +151,7 @@ namespace LandaRa.XDAL
                 }
                 if (Math.Abs(bb) > rangeVal)
                 {
-                    // Uses the point 1 Y difference as the adjacent side, so when that difference
-                    // is near zero the angle becomes close to pi/2.
-                    angleY = Math.Atan2(Math.Abs(lattices[2].lattice_X - lattices[0].lattice_X), Math.Abs(lattices[1].lattice_Y - lattices[0].lattice_Y));
+                    angleY = Math.Atan2(Math.Abs(lattices[2].lattice_X - lattices[0].lattice_X), Math.Abs(lattices[2].lattice_Y - lattices[0].lattice_Y));
                 }
                 latticeValue.lattice_lp_X = angleX;
                 latticeValue.lattice_lp_Y = angleY;

@@ -101,20 +101,17 @@ namespace LandaRa.XDAL
             {
                 int selectRowNum = 0;
                 int nonSelectRowNum = 0;
+                strMissData = string.Empty;
                 for (int i = 1; i < rowcount + 1; i++)
                 {
                     string strrowChar = ComUtility.GetRowChar(i - 1);
-                    // Only a row letter on its own matches, e.g. "A", so a list of names like "A1"
-                    // counts no row as selected.
-                    if (arrWell.Contains(strrowChar))
+                    if (arrWell.Contains(strrowChar + j.ToString()))
                     {
                         selectRowNum++;
                     }
                     else
                     {
                         nonSelectRowNum++;
-                        // strMissData is never cleared between columns, so letters from earlier
-                        // columns add up in the text.
                         strMissData += strrowChar + ",";
                     }
                 }
