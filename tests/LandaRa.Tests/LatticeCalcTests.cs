@@ -33,11 +33,14 @@ namespace LandaRa.Tests
         }
 
         [Fact]
-        public void GenerateLatticeData_takes_tilt_from_four_points_and_from_two()
+        public void GenerateLatticeData_takes_tilt_from_three_or_four_points_and_from_two()
         {
+            Lattice three = latticeCalc.GenerateLatticeData(Points(0, 0, 0, 100, 1, 0, 2, 100, 0), 0.5);
             Lattice four = latticeCalc.GenerateLatticeData(Points(0, 0, 0, 100, 0, 0, 1, 100, 0, 101, 100, 0), 0.5);
             Lattice two = latticeCalc.GenerateLatticeData(Points(0, 0, 5, 100, 1, 5), 0.5);
 
+            Assert.Equal(Math.Atan2(1, 100), three.lattice_lp_X, 9);
+            Assert.Equal(Math.Atan2(2, 100), three.lattice_lp_Y, 9);
             Assert.Equal(0, four.lattice_lp_X);
             Assert.Equal(Math.Atan2(1, 100), four.lattice_lp_Y, 9);
             Assert.Equal(Math.Atan2(1, 100), two.lattice_lp_X, 9);

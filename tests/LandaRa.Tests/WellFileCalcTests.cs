@@ -86,6 +86,20 @@ namespace LandaRa.Tests
         }
 
         [Fact]
+        public void SortFileData_copies_each_row_once_when_a_plate_is_listed_for_each_repeat_of_a_well()
+        {
+            DataTable worklist = Worklist();
+            worklist.Rows.Add("S1", "B2", "D1", "A3", "10", "T");
+            worklist.Rows.Add("S1", "B2", "D1", "B3", "10", "T");
+            worklist.Rows.Add("S1", "A1", "D1", "A3", "10", "T");
+
+            DataTable sorted = wellFileCalc.SortFileData(worklist, layout, method, out List<DropdownName> excludeWell, out bool bSameVolume, out bool bfullDecWell, out bool bfullChangeTips);
+
+            Assert.Equal(new[] { "A1", "B1", "A2", "B2", "A1", "B2", "B2" }, Wells(sorted));
+            Assert.Equal(new[] { "B2", "A3", "B3" }, sorted.Rows.Cast<DataRow>().Where(row => (string)row["SrcWell"] == "B2").Select(row => (string)row["DstWell"]));
+        }
+
+        [Fact]
         public void GetLabwaresByDataTable_lists_each_plate_of_the_layout_once()
         {
             DataTable worklist = Worklist();

@@ -119,7 +119,7 @@ namespace LandaRa.XDAL
 
         /// <summary>
         /// Copies the first point's position and slot sizes, then adds tilt angles in radians; with
-        /// one or three points the angles are left at their default.
+        /// one point the angles are left at their default.
         /// </summary>
         public Lattice GenerateLatticeData(List<Lattice> lattices, double rangeVal)
         {
@@ -135,7 +135,7 @@ namespace LandaRa.XDAL
             latticeValue.lattice_height = lattices[0].lattice_height;
             // Point 1 is taken as the step along X and point 2 as the step along Y from point 0,
             // so the list order decides which angle is which.
-            if (lattices.Count > 3)
+            if (lattices.Count >= 3)
             {
                 double aa = lattices[1].lattice_Y - lattices[0].lattice_Y;
                 double bb = lattices[2].lattice_X - lattices[0].lattice_X;

@@ -85,24 +85,23 @@ namespace LandaRa.XDAL
                             strWellZimu = strEn + j.ToString();
                             // Values are spliced into the filter text unescaped, so a quote in a
                             // labware name breaks the Select expression.
-                            DataRow[] datarows = dataTable.Select(sourceLabware + "='" + labwareNamesList[i].labware_name + "' and " + sourceWell + "='" + strWellZimu + "'");
+                            DataRow[] datarows = dataTable.Select("[" + sourceLabware + "]='" + labwareNamesList[i].labware_name + "' and [" + sourceWell + "]='" + strWellZimu + "'");
                             DataRow datarow = null;
                             // When one plate name appears several times in the list, its Nth
                             // occurrence takes the Nth duplicate row for the same well; kk counts
-                            // the earlier occurrences. An occurrence count beyond the matching
-                            // rows throws.
+                            // the earlier occurrences. An occurrence past the well's last row
+                            // copies nothing and only reads that last row for the checks below.
+                            int kk = 0;
+                            for (int ii = 0; ii < i; ii++)
+                            {
+                                if (labwareNamesList[ii].labware_name == labwareNamesList[i].labware_name)
+                                {
+                                    kk++;
+                                }
+                            }
                             if (datarows.Length > 1)
                             {
-                                int kk = 0;
-                                for (int ii = 0; ii < i; ii++)
-                                {
-                                    if (labwareNamesList[ii].labware_name == labwareNamesList[i].labware_name)
-                                    {
-                                        kk++;
-                                    }
-                                }
-
-                                datarow = datarows[kk];
+                                datarow = datarows[Math.Min(kk, datarows.Length - 1)];
                             }
                             else if(datarows.Length==1)
                             {
@@ -110,12 +109,15 @@ namespace LandaRa.XDAL
                             }
                             if (datarows.Length != 0)
                             {
-                                DataRow rw = dtOutput.NewRow();
-                                for (int row = 0; row < datarow.ItemArray.Length; row++)
+                                if (kk < datarows.Length)
                                 {
-                                    rw[row] = datarow.ItemArray[row];
+                                    DataRow rw = dtOutput.NewRow();
+                                    for (int row = 0; row < datarow.ItemArray.Length; row++)
+                                    {
+                                        rw[row] = datarow.ItemArray[row];
+                                    }
+                                    dtOutput.Rows.Add(rw);
                                 }
-                                dtOutput.Rows.Add(rw);
                                 // Row A of each column sets the reference volume, destination
                                 // labware, destination well and tip value that the other rows are
                                 // compared with.
@@ -189,7 +191,7 @@ namespace LandaRa.XDAL
                                     // Takes only the first character, so the row letter is assumed
                                     // to be one letter long.
                                     string RowCount = strWellZimu.Substring(0, 1);
-                                    DataRow[] datarows1 = dtOutput.Select(sourceLabware + "='" + labwareNamesList[i].labware_name + "' and " + sourceWell + "='" + RowCount + "1'");
+                                    DataRow[] datarows1 = dtOutput.Select("[" + sourceLabware + "]='" + labwareNamesList[i].labware_name + "' and [" + sourceWell + "]='" + RowCount + "1'");
                                     //找板子值为1的板数
                                     if (datarows1.Length == 0)
                                     {
