@@ -69,8 +69,8 @@ namespace LandaRa.XDAL
                     for (int i = 1; i < labWares[0].number_row + 1; i++)
                     {
                         string strrowChar = ComUtility.GetRowChar(i - 1);
-                        a1_x = (double)labWares[0].a1_distance_x;
-                        a1_y = (double)labWares[0].a1_distance_y;
+                        a1_x = labWares[0].a1_distance_x;
+                        a1_y = labWares[0].a1_distance_y;
                         string wellname = strrowChar + j.ToString();
                         //计算坐标值
                         DataRow drValue = data.NewRow();
@@ -80,8 +80,8 @@ namespace LandaRa.XDAL
                         // Column steps run along X and row steps along Y, each scaled by the
                         // cosine of the slot tilt; e.g. pitch 9, column 3, angle 0 gives a1_x +
                         // 18.
-                        drValue["axis_b_X"] = a1_x + (j - 1) * labWares[0].a1_a2_distance * Math.Cos((double)lattice.lattice_lp_X);
-                        drValue["axis_b_Y"] = a1_y + (i - 1) * labWares[0].a1_b1_distance*Math.Cos((double)lattice.lattice_lp_Y);
+                        drValue["axis_b_X"] = a1_x + (j - 1) * labWares[0].a1_a2_distance * Math.Cos(lattice.lattice_lp_X);
+                        drValue["axis_b_Y"] = a1_y + (i - 1) * labWares[0].a1_b1_distance*Math.Cos(lattice.lattice_lp_Y);
                         if (labWares[0].labware_type_id == EnumManagement.GetEnumValue(ConsumableTypeEnum.Box).ToString())
                         {
                             drValue["axis_b_Z"] = labWares[0].well_bottom_height;
@@ -180,8 +180,8 @@ namespace LandaRa.XDAL
                     {
                         // a1_distance_y feeds X and a1_distance_x feeds Y here, the reverse of the
                         // other builders.
-                        a1_x = (double)labWares[0].a1_distance_y;
-                        a1_y = (double)labWares[0].a1_distance_x;
+                        a1_x = labWares[0].a1_distance_y;
+                        a1_y = labWares[0].a1_distance_x;
                         
                         string wellname = strrowChar + j.ToString();
                         //计算坐标值
@@ -191,8 +191,8 @@ namespace LandaRa.XDAL
                         // the id from the looked-up record.
                         drValue[1] = labware.labware_id;
                         drValue[2] = wellname;
-                        drValue[3] = a1_x + (j - 1) * labWares[0].a1_b1_distance * Math.Cos((double)lattice.lattice_lp_X);
-                        drValue[4] = a1_y + (i - 1) * labWares[0].a1_a2_distance * Math.Cos((double)lattice.lattice_lp_Y);
+                        drValue[3] = a1_x + (j - 1) * labWares[0].a1_b1_distance * Math.Cos(lattice.lattice_lp_X);
+                        drValue[4] = a1_y + (i - 1) * labWares[0].a1_a2_distance * Math.Cos(lattice.lattice_lp_Y);
                         drValue[5] = labWares[0].labware_height - labWares[0].well_depth;
                         drValue[6] = labWares[0].well_shape;
                         if (labWares[0].well_shape == 1)
@@ -266,8 +266,8 @@ namespace LandaRa.XDAL
                     string strrowChar = ComUtility.GetRowChar(i - 1);
                     for (int j = 1; j < labWares[0].number_column + 1; j++)
                     {
-                        a1_x = (double)labWares[0].a1_distance_x;
-                        a1_y = (double)labWares[0].a1_distance_y;
+                        a1_x = labWares[0].a1_distance_x;
+                        a1_y = labWares[0].a1_distance_y;
                         string wellname = strrowChar + j.ToString();
                         //计算坐标值
                         DataRow drValue = data.NewRow();
@@ -275,8 +275,8 @@ namespace LandaRa.XDAL
                         drValue[1] = labWares[0].labware_id;
                         drValue[2] = wellname;
 
-                        drValue[3] = a1_x + (j - 1) * labWares[0].a1_a2_distance * Math.Cos((double)lattice.lattice_lp_X);
-                        drValue[4] = a1_y + (i - 1) * labWares[0].a1_b1_distance * Math.Cos((double)lattice.lattice_lp_Y);
+                        drValue[3] = a1_x + (j - 1) * labWares[0].a1_a2_distance * Math.Cos(lattice.lattice_lp_X);
+                        drValue[4] = a1_y + (i - 1) * labWares[0].a1_b1_distance * Math.Cos(lattice.lattice_lp_Y);
                        
                         if (labWares[0].labware_type_id == EnumManagement.GetEnumValue(ConsumableTypeEnum.Box).ToString())
                         {
@@ -384,16 +384,16 @@ namespace LandaRa.XDAL
                     for (int i = 1; i < labWares[0].number_row + 1; i++)
                     {
                         string strrowChar = ComUtility.GetRowChar(i - 1);
-                        a1_x = (double)labWares[0].a1_distance_x;
-                        a1_y = (double)labWares[0].a1_distance_y;
+                        a1_x = labWares[0].a1_distance_x;
+                        a1_y = labWares[0].a1_distance_y;
                         string wellname = strrowChar + j.ToString();
                         //计算坐标值
                         DataRow drValue = data.NewRow();
                         drValue[0] = lattice.lattice_id;
                         drValue[1] = labWares[0].labware_id;
                         drValue[2] = wellname;
-                        drValue[3] = a1_x + (j - 1) * labWares[0].a1_a2_distance * Math.Cos((double)lattice.lattice_lp_X);
-                        drValue[4] = a1_y + (i - 1) * labWares[0].a1_b1_distance * Math.Cos((double)lattice.lattice_lp_Y);
+                        drValue[3] = a1_x + (j - 1) * labWares[0].a1_a2_distance * Math.Cos(lattice.lattice_lp_X);
+                        drValue[4] = a1_y + (i - 1) * labWares[0].a1_b1_distance * Math.Cos(lattice.lattice_lp_Y);
 
                         if (labWares[0].labware_type_id == EnumManagement.GetEnumValue(ConsumableTypeEnum.Box).ToString())
                         {
@@ -451,8 +451,6 @@ namespace LandaRa.XDAL
         /// <returns></returns>
         public DataTable GenerateWellCoordinate(Labware labware, Lattice lattice,int posVal)
         {
-            ObservableCollection<Labware> labWares = LabwareDB.GetLabware(1, labware.labware_id, "", 0);
-            if (labWares.Count == 0) labWares = LabwareDB.GetLabware(0, labware.labware_id, "", 0);
             DataTable dtWell = new DataTable();
             if (posVal == 1)
             {
@@ -509,8 +507,6 @@ namespace LandaRa.XDAL
             DataTable dtWellBase = new DataTable();
             for (int i = 0; i < lattices.Count; i++)
             {
-                ObservableCollection<Labware> labWares = LabwareDB.GetLabware(1, labware.labware_id, "", 0);
-                if (labWares.Count == 0) labWares = LabwareDB.GetLabware(0, labware.labware_id, "", 0);
                 DataTable dt = new DataTable();
                 if (posVal == 1)
                 {
