@@ -37,9 +37,6 @@ namespace LandaRa.XDAL
             XmlNode Nodeplatform = xmlNode.SelectSingleNode("platform[lattice_id=" + lattice.lattice_id + "][labware_id=" + labware.labware_id + "]");
             if (Nodeplatform != null)
             {
-                int rowcount = labware.number_row;
-                int Columncount = labware.number_column;
-
                 List<string> ltAllWells = GenerateAllWells(labware);
                 for (int i = 0; i < arrWell.Length; i++)
                 {
