@@ -137,19 +137,19 @@ namespace LandaRa.XDAL
             // so the list order decides which angle is which.
             if (lattices.Count >= 3)
             {
-                double aa = lattices[1].lattice_Y - lattices[0].lattice_Y;
-                double bb = lattices[2].lattice_X - lattices[0].lattice_X;
+                double deltaY = lattices[1].lattice_Y - lattices[0].lattice_Y;
+                double deltaX = lattices[2].lattice_X - lattices[0].lattice_X;
                 double angleX = 0;
                 double angleY = 0;
                 // Differences within rangeVal count as no tilt, so small teaching noise gives an
                 // angle of exactly 0 instead of a tiny one.
-                if (Math.Abs(aa) > rangeVal)
+                if (Math.Abs(deltaY) > rangeVal)
                 {
                     // Absolute values keep the angle between 0 and pi/2, so the sign of the tilt
                     // is lost; e.g. dX 100 and dY 1 give about 0.01 rad.
                     angleX = Math.Atan2(Math.Abs(lattices[1].lattice_Y - lattices[0].lattice_Y), Math.Abs(lattices[1].lattice_X - lattices[0].lattice_X));
                 }
-                if (Math.Abs(bb) > rangeVal)
+                if (Math.Abs(deltaX) > rangeVal)
                 {
                     angleY = Math.Atan2(Math.Abs(lattices[2].lattice_X - lattices[0].lattice_X), Math.Abs(lattices[2].lattice_Y - lattices[0].lattice_Y));
                 }
@@ -160,10 +160,10 @@ namespace LandaRa.XDAL
             // both axes.
             if (lattices.Count == 2)
             {
-                double aa = lattices[1].lattice_Y - lattices[0].lattice_Y;
+                double deltaY = lattices[1].lattice_Y - lattices[0].lattice_Y;
                 double angleX = 0;
                 double angleY = 0;
-                if (Math.Abs(aa) > rangeVal)
+                if (Math.Abs(deltaY) > rangeVal)
                 {
                     angleX = Math.Atan2(Math.Abs(lattices[1].lattice_Y - lattices[0].lattice_Y), Math.Abs(lattices[1].lattice_X - lattices[0].lattice_X));
                 }
