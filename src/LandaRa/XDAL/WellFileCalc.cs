@@ -54,10 +54,10 @@ namespace LandaRa.XDAL
                 string tipSet = methodNode.SelectSingleNode("tipSet").InnerText;
                 List<Labware> labwareNamesList = GetLabwaresByDataTable(dataTable, sourceLabware, sourceWell, plateNode);
                 string strWellZimu = "";
-                List<Labware> labwareNamesList1 = new List<Labware>();
+                List<Labware> destinationLabwareList = new List<Labware>();
                 string destinationLabware = methodNode.SelectSingleNode("destinationLabware").InnerText;
                 string destinationWell = methodNode.SelectSingleNode("destinationWell").InnerText;
-                labwareNamesList1 = GetLabwaresByDataTable(dataTable, destinationLabware,destinationWell, plateNode);
+                destinationLabwareList = GetLabwaresByDataTable(dataTable, destinationLabware,destinationWell, plateNode);
                 for (int i = 0; i < labwareNamesList.Count; i++)
                 {
                     //查找出来行列
@@ -72,12 +72,12 @@ namespace LandaRa.XDAL
                     {
                         
                         float PreVolume = 0;
-                        int destCol = 0;
-                        int PreColumn = 0;
-                        int IsChangeTip=0;
-                        string PreVolumedestBarcode = "";
-                        string PredestWell = "";
-                        string PreDestRow = "";
+                        int SameDestLabwareCount = 0;
+                        int SameDestColumnCount = 0;
+                        int SameTipCount=0;
+                        string PreTipSet = "";
+                        string PreDestLabware = "";
+                        string PreDestWell = "";
                         for (int k = 1; k < SourceLabwareList[0].number_row + 1; k++)
                         {
                             //获取字母 第一列为A判断下面的有没有重复
@@ -88,20 +88,21 @@ namespace LandaRa.XDAL
                             DataRow[] datarows = dataTable.Select("[" + sourceLabware + "]='" + labwareNamesList[i].labware_name + "' and [" + sourceWell + "]='" + strWellZimu + "'");
                             DataRow datarow = null;
                             // When one plate name appears several times in the list, its Nth
-                            // occurrence takes the Nth duplicate row for the same well; kk counts
-                            // the earlier occurrences. An occurrence past the well's last row
-                            // copies nothing and only reads that last row for the checks below.
-                            int kk = 0;
+                            // occurrence takes the Nth duplicate row for the same well;
+                            // earlierListings counts the earlier occurrences. An occurrence past
+                            // the well's last row copies nothing and only reads that last row for
+                            // the checks below.
+                            int earlierListings = 0;
                             for (int ii = 0; ii < i; ii++)
                             {
                                 if (labwareNamesList[ii].labware_name == labwareNamesList[i].labware_name)
                                 {
-                                    kk++;
+                                    earlierListings++;
                                 }
                             }
                             if (datarows.Length > 1)
                             {
-                                datarow = datarows[Math.Min(kk, datarows.Length - 1)];
+                                datarow = datarows[Math.Min(earlierListings, datarows.Length - 1)];
                             }
                             else if(datarows.Length==1)
                             {
@@ -109,7 +110,7 @@ namespace LandaRa.XDAL
                             }
                             if (datarows.Length != 0)
                             {
-                                if (kk < datarows.Length)
+                                if (earlierListings < datarows.Length)
                                 {
                                     DataRow rw = dtOutput.NewRow();
                                     for (int row = 0; row < datarow.ItemArray.Length; row++)
@@ -124,14 +125,14 @@ namespace LandaRa.XDAL
                                 if (k == 1)
                                 {
                                     PreVolume = (float)Convert.ToDouble(datarow[destVolume]);
-                                    PredestWell = datarow[destinationLabware].ToString();
-                                    PreDestRow = datarow[destinationWell].ToString();
-                                    destCol++;
-                                    PreColumn++;
+                                    PreDestLabware = datarow[destinationLabware].ToString();
+                                    PreDestWell = datarow[destinationWell].ToString();
+                                    SameDestLabwareCount++;
+                                    SameDestColumnCount++;
                                     if (dataTable.Columns.Contains(tipSet))
                                     {
-                                        PreVolumedestBarcode = datarow[tipSet].ToString();
-                                        IsChangeTip++;
+                                        PreTipSet = datarow[tipSet].ToString();
+                                        SameTipCount++;
                                     }
                                 }
                                 else
@@ -142,42 +143,42 @@ namespace LandaRa.XDAL
                                     {
                                         bSameVolume = false;
                                     }
-                                    if (datarow[destinationLabware].ToString() == PredestWell)
+                                    if (datarow[destinationLabware].ToString() == PreDestLabware)
                                     {
-                                        destCol++;
+                                        SameDestLabwareCount++;
                                         // Drops the first character of the well name, so "B3"
                                         // gives "3": rows count as matching when they land in the
                                         // same destination column number.
-                                        string PredestRowS = PreDestRow.Substring(1, PreDestRow.Length - 1);
-                                        string curdestRowS = datarow[destinationWell].ToString();
-                                        string curRowS = curdestRowS.Substring(1, curdestRowS.Length - 1);
-                                        if (PredestRowS == curRowS)
+                                        string PreDestColumn = PreDestWell.Substring(1, PreDestWell.Length - 1);
+                                        string curDestWell = datarow[destinationWell].ToString();
+                                        string curDestColumn = curDestWell.Substring(1, curDestWell.Length - 1);
+                                        if (PreDestColumn == curDestColumn)
                                         {
-                                            PreColumn++;
+                                            SameDestColumnCount++;
                                         }
 
                                     }
                                     if (dataTable.Columns.Contains(tipSet))
                                     {
-                                        if (datarow[tipSet].ToString() == PreVolumedestBarcode)
+                                        if (datarow[tipSet].ToString() == PreTipSet)
                                         {
-                                            IsChangeTip++;
+                                            SameTipCount++;
                                         }
                                     }
                                 }
                                 // Checked only when the last row has data: the column passes only
                                 // if every row hit the same destination labware and destination
-                                // column number. With 8 rows, PreColumn and destCol must both
-                                // reach 8.
+                                // column number. With 8 rows, SameDestColumnCount and
+                                // SameDestLabwareCount must both reach 8.
                                 if (k == SourceLabwareList[0].number_row)
                                 {
-                                    if ((PreColumn != destCol) || PreColumn != SourceLabwareList[0].number_row)
+                                    if ((SameDestColumnCount != SameDestLabwareCount) || SameDestColumnCount != SourceLabwareList[0].number_row)
                                     {
                                         bfullDecWell = false;
                                     }
                                     // Any row whose tip value differs from row A's, or a missing
                                     // tip column, clears bfullChangeTips.
-                                    if (IsChangeTip != SourceLabwareList[0].number_row)
+                                    if (SameTipCount != SourceLabwareList[0].number_row)
                                     {
                                         bfullChangeTips = false;
                                     }
@@ -190,8 +191,8 @@ namespace LandaRa.XDAL
                                 {
                                     // Takes only the first character, so the row letter is assumed
                                     // to be one letter long.
-                                    string RowCount = strWellZimu.Substring(0, 1);
-                                    DataRow[] datarows1 = dtOutput.Select("[" + sourceLabware + "]='" + labwareNamesList[i].labware_name + "' and [" + sourceWell + "]='" + RowCount + "1'");
+                                    string RowChar = strWellZimu.Substring(0, 1);
+                                    DataRow[] datarows1 = dtOutput.Select("[" + sourceLabware + "]='" + labwareNamesList[i].labware_name + "' and [" + sourceWell + "]='" + RowChar + "1'");
                                     //找板子值为1的板数
                                     if (datarows1.Length == 0)
                                     {
